@@ -19,7 +19,6 @@ namespace WFmusic.Tests
 
         public string Url { get; }
         public int Status = 200;
-        public string ContentType = "text/plain; charset=utf-8";
         public string Reply = "";
         public bool Gzip;
         public string Location;
@@ -67,7 +66,7 @@ namespace WFmusic.Tests
                     context.Response.RedirectLocation = Location;
                 }
                 context.Response.StatusCode = Status;
-                context.Response.ContentType = ContentType;
+                context.Response.ContentType = "text/plain; charset=utf-8";
                 context.Response.ContentLength64 = data.Length;
                 context.Response.OutputStream.Write(data, 0, data.Length);
                 context.Response.Close();
