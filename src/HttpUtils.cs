@@ -20,7 +20,7 @@ namespace WFmusic
         #region 主要的
 
         /// <summary>
-        /// Returns an empty string on timeout or when the reply declares no charset; other web
+        /// Returns an empty string on timeout or when the reply has no Content-Type; other web
         /// errors also end with an empty string because the response stays null.
         /// </summary>
         public static string DoGet(string url)
@@ -42,18 +42,23 @@ namespace WFmusic
             {
                 if (ex.Status == WebExceptionStatus.Timeout)
                     response = null;
+                if (ex.Response != null)
+                    ex.Response.Close();
             }
             if (response != null)
             {
                 if (response.CharacterSet != null)
                 {
-                    Encoding encoding = Encoding.GetEncoding(response.CharacterSet);
+                    Encoding encoding = response.CharacterSet.Length > 0 ? Encoding.GetEncoding(response.CharacterSet) : Encoding.UTF8;
                     // The charset only decides whether a body is returned; DoResponse always
                     // decodes as UTF-8.
                     return DoResponse(response);
                 }
                 else
+                {
+                    response.Close();
                     return string.Empty;
+                }
             }
             else
                 return string.Empty;
@@ -87,16 +92,21 @@ namespace WFmusic
             {
                 if (ex.Status == WebExceptionStatus.Timeout)
                     response = null;
+                if (ex.Response != null)
+                    ex.Response.Close();
             }
             if (response != null)
             {
                 if (response.CharacterSet != null)
                 {
-                    Encoding encoding = Encoding.GetEncoding(response.CharacterSet);
+                    Encoding encoding = response.CharacterSet.Length > 0 ? Encoding.GetEncoding(response.CharacterSet) : Encoding.UTF8;
                     return DoResponse(response);
                 }
                 else
+                {
+                    response.Close();
                     return string.Empty;
+                }
             }
             else
                 return string.Empty;
@@ -154,16 +164,21 @@ namespace WFmusic
             {
                 if (ex.Status == WebExceptionStatus.Timeout)
                     response = null;
+                if (ex.Response != null)
+                    ex.Response.Close();
             }
             if (response != null)
             {
                 if (response.CharacterSet != null)
                 {
-                    Encoding encoding = Encoding.GetEncoding(response.CharacterSet);
+                    Encoding encoding = response.CharacterSet.Length > 0 ? Encoding.GetEncoding(response.CharacterSet) : Encoding.UTF8;
                     return DoResponse(response);
                 }
                 else
+                {
+                    response.Close();
                     return string.Empty;
+                }
             }
             else
                 return string.Empty;
@@ -226,16 +241,21 @@ namespace WFmusic
             {
                 if (ex.Status == WebExceptionStatus.Timeout)
                     response = null;
+                if (ex.Response != null)
+                    ex.Response.Close();
             }
             if (response != null)
             {
                 if (response.CharacterSet != null)
                 {
-                    Encoding encoding = Encoding.GetEncoding(response.CharacterSet);
+                    Encoding encoding = response.CharacterSet.Length > 0 ? Encoding.GetEncoding(response.CharacterSet) : Encoding.UTF8;
                     return DoResponse(response);
                 }
                 else
+                {
+                    response.Close();
                     return string.Empty;
+                }
             }
             else
                 return string.Empty;
