@@ -306,14 +306,12 @@ namespace WFmusic
         public static void writefile(string fname, string Content, bool isappend)
         {
             Encoding encoding = Encoding.GetEncoding("gb2312");
-            string curpath = Environment.CurrentDirectory + "\\" + "Test.dll";
             string path = Environment.CurrentDirectory + "\\" + fname;
-            string message = Content;
             StreamWriter sw = null;
             try
             {
                 sw = new StreamWriter(path, isappend, encoding);
-                sw.WriteLine(message);
+                sw.WriteLine(Content);
                 sw.Flush();
             }
             catch
