@@ -143,7 +143,7 @@ namespace WFmusic
             {
                 // Headers holds a single "name=value" pair; a value containing '=' is cut at the
                 // second '=', and text with no '=' throws an index error.
-                request.Headers.Set(Headers.Split('=')[0], Headers.Split('=')[1]); ;
+                request.Headers.Set(Headers.Split('=')[0], Headers.Split('=')[1]);
             }
             // Sets Referer again even when empty, replacing any earlier value.
             request.Referer = Referer;
@@ -288,9 +288,9 @@ namespace WFmusic
                     }
                 }
                 // Always decodes as UTF-8 whatever charset the reply names.
-                using (StreamReader se = new StreamReader(st_Response, System.Text.Encoding.UTF8))
+                using (StreamReader sr = new StreamReader(st_Response, Encoding.UTF8))
                 {
-                    result = se.ReadToEnd();
+                    result = sr.ReadToEnd();
                 }
             }
 
@@ -334,19 +334,19 @@ namespace WFmusic
             string r = "";
             if (File.Exists(path))
             {
-                StreamReader sw = null;
+                StreamReader sr = null;
                 try
                 {
-                    sw = new StreamReader(path, encoding);
-                    r = sw.ReadToEnd();
+                    sr = new StreamReader(path, encoding);
+                    r = sr.ReadToEnd();
                 }
                 catch
                 {
                 }
-                if (sw != null)
+                if (sr != null)
                 {
-                    sw.Close();
-                    sw.Dispose();
+                    sr.Close();
+                    sr.Dispose();
                 }
             }
             else
