@@ -66,10 +66,10 @@ namespace WFmusic
 
 
         /// <summary>
-        /// direct sets AllowAutoRedirect; pass false to stop at a redirect and read its target from
+        /// redirect sets AllowAutoRedirect; pass false to stop at a redirect and read its target from
         /// header, which is null when the reply has no Location.
         /// </summary>
-        public static string DoGet(string url, out string header, bool direct)
+        public static string DoGet(string url, out string header, bool redirect)
         {
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
@@ -79,7 +79,7 @@ namespace WFmusic
             request.Headers.Set(HttpRequestHeader.AcceptEncoding, "gzip, deflate");
             request.Accept = "*/*";
             request.KeepAlive = true;
-            request.AllowAutoRedirect = direct;
+            request.AllowAutoRedirect = redirect;
             request.Method = "GET";
             header = "";
             HttpWebResponse response = null;
