@@ -66,8 +66,8 @@ namespace WFmusic
 
 
         /// <summary>
-        /// redirect sets AllowAutoRedirect; pass false to stop at a redirect and read its target from
-        /// header, which is null when the reply has no Location.
+        /// redirect sets AllowAutoRedirect; pass false to stop at a redirect and read its target
+        /// from header, which is null when the reply has no Location.
         /// </summary>
         public static string DoGet(string url, out string header, bool redirect)
         {
